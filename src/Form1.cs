@@ -613,6 +613,7 @@ namespace CefGtaLauncher
             Thread thread = new Thread(() => pro.BasicExample("YOUR_DISCORD_APP_ID", "", ""));
             thread.IsBackground = true;
             thread.Start();
+            thread.Join();
 
             ipCheck();
             steamidcek();
@@ -680,7 +681,7 @@ namespace CefGtaLauncher
 
                 using (var client = new WebClient())
                 {
-                    IPAddress = client.DownloadString("https://api.ipify.org/?format=text");
+                    IPAddress = client.DownloadString(CefGtaLauncher.Properties.Settings.Default.ipapi);
                     cal.LogWrite("Ip bilgisi alındı - " + IPAddress);
                 }
             }
