@@ -16,7 +16,13 @@ lay_out "$RUN"
 start_standins "$RUN"
 cd "$BIN"
 xunit() {
-    HOME=$RUN xvfb-run -a -s "-screen 0 1280x800x24" mono xunit.console.exe CefGtaLauncher.Tests.dll -noappdomain -parallel none "$@"
+    HOME=$RUN xvfb-run -a -s "-screen 0 1280x800x24" mono xunit.console.exe CefGtaLauncher.Tests.dll -noappdomain -parallel none "$@" \
+        >> "$RUN/xunit.log" 2>&1 || failed=1
 }
+# KeyTests end the application: they run in a process of their own.
+failed=0
 xunit -noclass CefGtaLauncher.Tests.KeyTests
 xunit -class CefGtaLauncher.Tests.KeyTests
+cat "$RUN/xunit.log"
+awk '/ Total: / { total += $3; failed += $5 + $7 } END { print total - failed " passed, " failed " failed" }' "$RUN/xunit.log"
+exit $failed
