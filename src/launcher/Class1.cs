@@ -96,7 +96,8 @@ namespace launcher
 
         private static string steamOyunu(string oyun)
         {
-            return steamPath() == null ? null : Path.Combine(steamPath(), "steamapps", "common", oyun);
+            string steam = steamPath();
+            return steam == null ? null : Path.Combine(steam, "steamapps", "common", oyun);
         }
 
         public string steamFolderCheck()
