@@ -326,19 +326,19 @@ namespace CefGtaLauncher
             {
                 if (e.Message.Contains("gelenface"))
                 {
-                    System.Diagnostics.Process.Start(e.Message.Replace("gelenface", ""));
+                    adresAc(e.Message.Replace("gelenface", ""), "http", "https");
                 }
                 else if (e.Message.Contains("geleninsta"))
                 {
-                    System.Diagnostics.Process.Start(e.Message.Replace("geleninsta", ""));
+                    adresAc(e.Message.Replace("geleninsta", ""), "http", "https");
                 }
                 else if (e.Message.Contains("gelentwitter"))
                 {
-                    System.Diagnostics.Process.Start(e.Message.Replace("gelentwitter", ""));
+                    adresAc(e.Message.Replace("gelentwitter", ""), "http", "https");
                 }
                 else if (e.Message.Contains("gelendiscord"))
                 {
-                    System.Diagnostics.Process.Start(e.Message.Replace("gelendiscorddiscord://", ""));
+                    adresAc(e.Message.Replace("gelendiscorddiscord://", ""), "http", "https");
                 }
                 else if (e.Message.Contains("gelenkapatlauncherkapat"))
                 {
@@ -350,7 +350,7 @@ namespace CefGtaLauncher
                 }
                 else if (e.Message.Contains("gelents"))
                 {
-                    System.Diagnostics.Process.Start(e.Message.Replace("gelents", ""));
+                    adresAc(e.Message.Replace("gelents", ""), "ts3server");
                 }
                 else if (e.Message.Contains("gelenFivem"))
                 {
@@ -396,13 +396,22 @@ namespace CefGtaLauncher
                 }
                 else if (e.Message.Contains("kayitol"))
                 {
-                    System.Diagnostics.Process.Start(e.Message.Replace("kayitol", ""));
+                    adresAc(e.Message.Replace("kayitol", ""), "http", "https");
                 }
 
             }
             catch (Exception ex)
             {
                 cal.LogWrite("Hata kodu 55448: " + ex.Message);
+            }
+        }
+
+        private void adresAc(string adres, params string[] semalar)
+        {
+            Uri uri;
+            if (Uri.TryCreate(adres, UriKind.Absolute, out uri) && semalar.Contains(uri.Scheme))
+            {
+                System.Diagnostics.Process.Start(adres);
             }
         }
 

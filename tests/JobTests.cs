@@ -37,9 +37,10 @@ namespace CefGtaLauncher.Tests
         {
             Launcher.Shown();
             File.Delete(Path.Combine(Launcher.RedM, "RedM.log"));
+            Launcher.Call("clikler", null, new CefSharp.ConsoleMessageEventArgs { Message = "kayitol" + Path.Combine(Launcher.RedM, "RedM.exe") });
             Launcher.Click("gelenFivemfivem://connect/oyun.launcher.example:30120");
             Launcher.Until(() => File.Exists(Path.Combine(Launcher.RedM, "RedM.log")));
-            Assert.Contains("fivem://connect/oyun.launcher.example:30120", File.ReadAllText(Path.Combine(Launcher.RedM, "RedM.log")));
+            Assert.Contains("fivem://connect/oyun.launcher.example:30120", Assert.Single(File.ReadAllLines(Path.Combine(Launcher.RedM, "RedM.log"))));
             string ini = File.ReadAllText(Path.Combine(Launcher.RedM, "RedM.app", "CitizenFX.ini"));
             Assert.Contains("SavedBuildNumber=1491", ini);
             Assert.Contains("Updatechannel=production", ini);
