@@ -144,7 +144,7 @@ namespace CefGtaLauncher
                 fivemyok();
             }
         }
-        private void timer1_Tick(object sender, EventArgs e)
+        private async void timer1_Tick(object sender, EventArgs e)
         {
             sure++;
             if (sure == 60)
@@ -175,7 +175,7 @@ namespace CefGtaLauncher
                 browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                 while (browser.IsLoading)
                 {
-                    Task.Delay(1000);
+                    await Task.Delay(1000);
                 }
             }
         }
@@ -286,7 +286,7 @@ namespace CefGtaLauncher
             browser.DragHandler = new DragDropHandler();
         }
 
-        private void Chrome_FrameLoadEnd(object sender, FrameLoadEndEventArgs e)
+        private async void Chrome_FrameLoadEnd(object sender, FrameLoadEndEventArgs e)
         {
             if (e.HttpStatusCode == 404 || e.HttpStatusCode == 0)
             {
@@ -297,7 +297,7 @@ namespace CefGtaLauncher
                 browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                 while (browser.IsLoading)
                 {
-                    Task.Delay(1000);
+                    await Task.Delay(1000);
                 }
             }
         }
@@ -320,7 +320,7 @@ namespace CefGtaLauncher
             });
         }
 
-        private void clikler(object sender, ConsoleMessageEventArgs e)
+        private async void clikler(object sender, ConsoleMessageEventArgs e)
         {
             try
             {
@@ -361,7 +361,7 @@ namespace CefGtaLauncher
                     browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                     while (browser.IsLoading)
                     {
-                        Task.Delay(1000);
+                        await Task.Delay(1000);
                     }
                 }
                 else if (e.Message.Contains("folderfivem"))
@@ -437,7 +437,7 @@ namespace CefGtaLauncher
             }
         }
 
-        private void adrescontroller(object sender, AddressChangedEventArgs e)
+        private async void adrescontroller(object sender, AddressChangedEventArgs e)
         {
             if (e.Address.Contains("fivem://"))
             {
@@ -456,7 +456,7 @@ namespace CefGtaLauncher
                 browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                 while (browser.IsLoading)
                 {
-                    Task.Delay(1000);
+                    await Task.Delay(1000);
                 }
             }
             else if (e.Address.Contains("oyunfragmanlari") || e.Address.Contains("launcher.example"))
@@ -625,7 +625,7 @@ namespace CefGtaLauncher
             thread.Join();
 
             ipCheck();
-            steamidcek();
+            await steamidcek();
             try
             {
                 myJObject = getapi.datas(serverip);
@@ -802,12 +802,12 @@ namespace CefGtaLauncher
         {
             browser.Dispose();
         }
-        private void button1_Click(object sender, EventArgs e)
+        private async void button1_Click(object sender, EventArgs e)
         {
             browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
             while (browser.IsLoading)
             {
-                Task.Delay(1000);
+                await Task.Delay(1000);
             }
         }
 
@@ -889,7 +889,7 @@ namespace CefGtaLauncher
             }
         }
 
-        private void steamidcek()
+        private async Task steamidcek()
         {
             if (CefGtaLauncher.Properties.Settings.Default.steamloc == null)
             {
@@ -912,7 +912,7 @@ namespace CefGtaLauncher
                     }
                     if (mySteam == null)
                     {
-                        Thread.Sleep(3000);
+                        await Task.Delay(3000);
                     }
                 }
                 label1.Visible = false;
@@ -944,7 +944,7 @@ namespace CefGtaLauncher
                     browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                     while (browser.IsLoading)
                     {
-                        Task.Delay(1000);
+                        await Task.Delay(1000);
                     }
                     cal.ipcheck(serverip, IPAddress, sysid, mySteam["avatarfull"].ToString(), steamid, mySteam["personaname"].ToString());
                     datalarıgonder();

@@ -30,6 +30,17 @@ namespace CefGtaLauncher.Tests
             Assert.Contains("ipcheck.php {\"apikey\": \"YOUR_API_KEY\", \"ip\": \"127.0.0.1\"", backend);
             Assert.Equal("112233445566778899", (string)Launcher.Backend()["players"]["76561198000000001"]["discordid"]);
             Assert.Contains("Launcher başlatıldı.", Launcher.Log);
+
+            // Steam not logged in: the window answers while the launcher waits for the player.
+            string vdf = Path.Combine(Settings.Default.steamloc, "config", "loginusers.vdf");
+            string users = File.ReadAllText(vdf);
+            File.WriteAllText(vdf, users.Replace("\"1\"", "\"0\""));
+            Launcher.Set("mySteam", null);
+            form.BeginInvoke((Action)(() => Launcher.Call("steamidcek")));
+            bool answers = form.BeginInvoke((Action)(() => { })).AsyncWaitHandle.WaitOne(5000);
+            File.WriteAllText(vdf, users);
+            Assert.True(answers);
+            Launcher.Until(() => Launcher.Get<JToken>("mySteam") != null);
         }
 
         [Fact]
