@@ -624,7 +624,7 @@ namespace CefGtaLauncher
             thread.Start();
             thread.Join();
 
-            ipCheck();
+            await ipCheck();
             await steamidcek();
             try
             {
@@ -683,7 +683,7 @@ namespace CefGtaLauncher
             CefGtaLauncher.Properties.Settings.Default.Save();
             cal.LogWrite("Dosya yolları güncellendi");
         }
-        private void ipCheck()
+        private async Task ipCheck()
         {
             try
             {
@@ -697,7 +697,8 @@ namespace CefGtaLauncher
             catch (Exception ex)
             {
                 cal.LogWrite("Ip bilgisi alınamadı tekrar deneniyor...");
-                ipCheck();
+                await Task.Delay(3000);
+                await ipCheck();
             }
         }
         private void datalarıgonder()

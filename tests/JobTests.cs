@@ -31,6 +31,13 @@ namespace CefGtaLauncher.Tests
             Assert.Equal("112233445566778899", (string)Launcher.Backend()["players"]["76561198000000001"]["discordid"]);
             Assert.Contains("Launcher başlatıldı.", Launcher.Log);
 
+            // The IP service down: tried again every 3 s, not to a stack overflow.
+            Settings.Default["ipapi"] = "http://127.0.0.1:1/ip";
+            form.IPAddress = null;
+            Launcher.Call("ipCheck");
+            Settings.Default["ipapi"] = "http://127.0.0.1:18080/ip";
+            Launcher.Until(() => form.IPAddress == "127.0.0.1");
+
             // Steam not logged in: the window answers while the launcher waits for the player.
             string vdf = Path.Combine(Settings.Default.steamloc, "config", "loginusers.vdf");
             string users = File.ReadAllText(vdf);
