@@ -149,7 +149,7 @@ namespace CefGtaLauncher
             sure++;
             if (sure == 60)
             {
-                if ((!(string.IsNullOrWhiteSpace(CefGtaLauncher.Properties.Settings.Default.fivemlokasyon) && string.IsNullOrWhiteSpace(CefGtaLauncher.Properties.Settings.Default.gtalokasyon)) || !string.IsNullOrWhiteSpace(CefGtaLauncher.Properties.Settings.Default.steamloc)) && SitedenDataCek("fivemchecker") == "true")
+                if ((!(string.IsNullOrWhiteSpace(CefGtaLauncher.Properties.Settings.Default.fivemlokasyon) && string.IsNullOrWhiteSpace(CefGtaLauncher.Properties.Settings.Default.gtalokasyon)) || !string.IsNullOrWhiteSpace(CefGtaLauncher.Properties.Settings.Default.steamloc)) && myJObject != null && SitedenDataCek("fivemchecker") == "true")
                 {
                     fivemPcheck();
                 }
@@ -442,7 +442,7 @@ namespace CefGtaLauncher
             if (e.Address.Contains("fivem://"))
             {
 
-                Process.Start("fivem://connect/" + myJObject["serverip"]?.ToString());
+                Process.Start("fivem://connect/" + myJObject?["serverip"]?.ToString());
             }
             if (e.Address.Contains("saltmine"))
             {
@@ -744,15 +744,27 @@ namespace CefGtaLauncher
 
         private void sunucuyaGirişYapToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (myJObject == null)
+            {
+                return;
+            }
             redMBaslat(SitedenDataCek("serverip"));
         }
 
         private void testToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (myJObject == null)
+            {
+                return;
+            }
             redMBaslat("test.launcher.example");
         }
         private void sysLoad()
         {
+            if (myJObject == null)
+            {
+                return;
+            }
             this.Text = SitedenDataCek("sunucuadi").ToString();
             try
             {

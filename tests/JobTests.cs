@@ -140,9 +140,14 @@ namespace CefGtaLauncher.Tests
             Launcher.Shown();
             new launcher.Class1().ipsil("YOUR_API_KEY", "127.0.0.1");
             Assert.Null(Launcher.Backend()["whitelist"]["127.0.0.1"]);
+            // Also when the server's data could not be had.
+            Launcher.Set("myJObject", null);
+            Launcher.Call("sysLoad");
+            Launcher.Do(() => Launcher.Get<ToolStripMenuItem>("sunucuyaGirişYapToolStripMenuItem").PerformClick());
             Launcher.Set("sure", 59);
             Launcher.Call("timer1_Tick", null, EventArgs.Empty);
             Assert.Equal("76561198000000001", (string)Launcher.Backend()["whitelist"]["127.0.0.1"]["steamid"]);
+            Launcher.Click("refresh");
         }
 
         [Fact]
