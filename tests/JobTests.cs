@@ -91,6 +91,8 @@ namespace CefGtaLauncher.Tests
             Assert.Contains("steamName').innerText = 'Oyuncu\\'Bir'", page);
             Assert.Contains("gtaLock').innerText = 'Oyun Konum : " + Launcher.RedM + "'", page);
             Assert.Equal("Vahşi Batı RP", (string)Launcher.Get<JToken>("myJObject")["sunucuadi"]);
+            string script = new launcher.setApiData().datalarıgonder(new JObject { ["personaname"] = "Ters\\Eğik\nÇizgi", ["avatarfull"] = "" }, "1");
+            Assert.Contains("steamName').innerText = 'Ters\\\\Eğik\\nÇizgi';", script);
         }
 
         [Fact]

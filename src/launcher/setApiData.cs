@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace launcher
@@ -6,14 +7,14 @@ namespace launcher
     {
         public string datalarıgonder(JToken steam, string steamid)
         {
-            return "document.getElementById('steamName').innerText = '" + steam["personaname"].ToString().Replace("'", "\\'") + "';"
-                + "document.getElementById('steamAvatar').src = '" + steam["avatarfull"].ToString().Replace("'", "\\'") + "';"
-                + "document.getElementById('steamId').innerText = '" + steamid.Replace("'", "\\'") + "';";
+            return "document.getElementById('steamName').innerText = " + JsonConvert.ToString(steam["personaname"].ToString(), '\'') + ";"
+                + "document.getElementById('steamAvatar').src = " + JsonConvert.ToString(steam["avatarfull"].ToString(), '\'') + ";"
+                + "document.getElementById('steamId').innerText = " + JsonConvert.ToString(steamid, '\'') + ";";
         }
 
         public string datalariwordpressegonder(JToken data)
         {
-            return "document.getElementById('serverName').innerText = '" + data["sunucuadi"].ToString().Replace("'", "\\'") + "';";
+            return "document.getElementById('serverName').innerText = " + JsonConvert.ToString(data["sunucuadi"].ToString(), '\'') + ";";
         }
     }
 }
