@@ -15,6 +15,7 @@ namespace CefGtaLauncher
 
         public void OnDraggableRegionsChanged(IWebBrowser chromiumWebBrowser, IBrowser browser, IFrame frame, IList<DraggableRegion> regions)
         {
+            Region eski = draggableRegion;
             draggableRegion = regions.Count > 0 ? new Region(Rectangle.Empty) : null;
             foreach (DraggableRegion region in regions)
             {
@@ -28,6 +29,7 @@ namespace CefGtaLauncher
                     draggableRegion.Exclude(rect);
                 }
             }
+            eski?.Dispose();
         }
     }
 }

@@ -555,6 +555,7 @@ namespace CefGtaLauncher
                     while (webClient.IsBusy) await Task.Delay(1000);
                     webClient.DownloadFileAsync(new Uri(yol), Application.StartupPath + @"\server.json");
                     while (webClient.IsBusy) await Task.Delay(1000);
+                    webClient.Dispose();
 
                 }
             }
@@ -896,8 +897,9 @@ namespace CefGtaLauncher
 
                     sysLoad();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    cal.LogWrite("Sunucu verileri yenilenemedi : " + ex.Message);
                 }
             }
         }
@@ -1011,10 +1013,11 @@ namespace CefGtaLauncher
             {
                 Bitmap bmp = (Bitmap)icon.Image;
                 IntPtr Hicon = bmp.GetHicon();
+                Icon eski = i;
                 i = Icon.FromHandle(Hicon);
                 this.Icon = i;
                 notifyIcon1.Icon = i;
-                i.Dispose();
+                eski?.Dispose();
 
             }
             catch (Exception ex)
