@@ -32,10 +32,11 @@ namespace CefGtaLauncher.Tests
             Assert.Contains("Launcher başlatıldı.", Launcher.Log);
 
             // The IP service down: tried again every 3 s, not to a stack overflow.
+            string ipapi = Settings.Default.ipapi;
             Settings.Default["ipapi"] = "http://127.0.0.1:1/ip";
             form.IPAddress = null;
             Launcher.Call("ipCheck");
-            Settings.Default["ipapi"] = "http://127.0.0.1:18080/ip";
+            Settings.Default["ipapi"] = ipapi;
             Launcher.Until(() => form.IPAddress == "127.0.0.1");
 
             // Steam not logged in: the window answers while the launcher waits for the player.
