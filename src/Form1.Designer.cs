@@ -79,7 +79,7 @@ namespace CefGtaLauncher
             resources.ApplyResources(this.icon, "icon");
             this.icon.Name = "icon";
             this.icon.TabStop = false;
-            this.icon.LoadCompleted += new System.ComponentModel.AsyncCompletedEventHandler(this.pictureBox1_LoadCompleted);
+            this.icon.LoadCompleted += new System.ComponentModel.AsyncCompletedEventHandler(this.icon_LoadCompleted);
             // 
             // bgimage
             // 

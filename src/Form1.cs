@@ -30,11 +30,11 @@ namespace CefGtaLauncher
         private string launchername;
         private string steamhex;
         private string serverip;
-        private string[] fooArray;
+        private string[] hackArray;
         public string IPAddress;
         private bool reklamsayfasi;
         private bool cmdkill;
-        private Icon i;
+        private Icon sunucuIkonu;
 
         private JToken myJObject, mySteam, langToken; int sure = 0, prosure = 0, reklamsure = 0;
         private string lang = "";
@@ -87,7 +87,7 @@ namespace CefGtaLauncher
             {
                 try
                 {
-                    if (fooArray != null && fooArray.Count() > 0)
+                    if (hackArray != null && hackArray.Count() > 0)
                     {
 
                     }
@@ -172,7 +172,7 @@ namespace CefGtaLauncher
             {
                 reklamsayfasi = false;
                 reklamsure = 0;
-                browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
+                browser.Load(launcher.Class1.launcherUri + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                 while (browser.IsLoading)
                 {
                     await Task.Delay(1000);
@@ -267,7 +267,7 @@ namespace CefGtaLauncher
             {
                 cal.LogWrite("Hata kodu :9969964 /" + ex.Message);
             }
-            browser = new ChromiumWebBrowser(launcher.Class1.uriiii + key + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
+            browser = new ChromiumWebBrowser(launcher.Class1.launcherUri + key + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
             browser.Dock = DockStyle.Fill;
             webPanel.Controls.Add(browser);
             browser.IsBrowserInitializedChanged += new EventHandler(ChromeBrowser_IsBrowserInitializedChanged);
@@ -277,7 +277,7 @@ namespace CefGtaLauncher
             browser.ConsoleMessage += new EventHandler<ConsoleMessageEventArgs>(clikler);
             browser.FrameLoadEnd += new EventHandler<FrameLoadEndEventArgs>(Chrome_FrameLoadEnd);
 
-            browser.FocusHandler = new fosuc();
+            browser.FocusHandler = new FocusHandler();
             browser.DownloadHandler = new downloadHandlers();
             browser.MenuHandler = new MyCustomMenuHandler();
             // Drag-able Title Bar
@@ -294,7 +294,7 @@ namespace CefGtaLauncher
             }
             else if (e.HttpStatusCode == 520 || e.HttpStatusCode == 522)
             {
-                browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
+                browser.Load(launcher.Class1.launcherUri + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                 while (browser.IsLoading)
                 {
                     await Task.Delay(1000);
@@ -358,7 +358,7 @@ namespace CefGtaLauncher
                 }
                 else if (e.Message.Contains("refresh"))
                 {
-                    browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
+                    browser.Load(launcher.Class1.launcherUri + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                     while (browser.IsLoading)
                     {
                         await Task.Delay(1000);
@@ -453,7 +453,7 @@ namespace CefGtaLauncher
             {
                 e.Browser.StopLoad();
                 Process.Start(e.Address);
-                browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
+                browser.Load(launcher.Class1.launcherUri + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                 while (browser.IsLoading)
                 {
                     await Task.Delay(1000);
@@ -799,7 +799,7 @@ namespace CefGtaLauncher
                         if (!string.IsNullOrWhiteSpace(hackEdit))
                         {
                         }
-                        fooArray = hackEdit.Split(',');
+                        hackArray = hackEdit.Split(',');
                     }
                     catch (Exception ex)
                     {
@@ -818,7 +818,7 @@ namespace CefGtaLauncher
         }
         private async void button1_Click(object sender, EventArgs e)
         {
-            browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
+            browser.Load(launcher.Class1.launcherUri + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
             while (browser.IsLoading)
             {
                 await Task.Delay(1000);
@@ -956,7 +956,7 @@ namespace CefGtaLauncher
                 }
                 else
                 {
-                    browser.Load(launcher.Class1.uriiii + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
+                    browser.Load(launcher.Class1.launcherUri + serverip + "&version=" + version + "&sysid=" + sysid + "&steamid=" + steamhex + "");
                     while (browser.IsLoading)
                     {
                         await Task.Delay(1000);
@@ -1007,16 +1007,16 @@ namespace CefGtaLauncher
 
         }
 
-        private void pictureBox1_LoadCompleted(object sender, AsyncCompletedEventArgs e)
+        private void icon_LoadCompleted(object sender, AsyncCompletedEventArgs e)
         {
             try
             {
                 Bitmap bmp = (Bitmap)icon.Image;
                 IntPtr Hicon = bmp.GetHicon();
-                Icon eski = i;
-                i = Icon.FromHandle(Hicon);
-                this.Icon = i;
-                notifyIcon1.Icon = i;
+                Icon eski = sunucuIkonu;
+                sunucuIkonu = Icon.FromHandle(Hicon);
+                this.Icon = sunucuIkonu;
+                notifyIcon1.Icon = sunucuIkonu;
                 eski?.Dispose();
 
             }

@@ -24,7 +24,7 @@ namespace CefGtaLauncher.Tests
             Assert.Equal("127.0.0.1", form.IPAddress);
             Assert.Equal("112233445566778899", Launcher.Get<launcher.Programs>("pro").discord_id);
             Assert.Equal("Çıkış", Launcher.Call("changeLang", "exitMessageTitle"));
-            Assert.Equal(new[] { "cheatengine", "injector" }, Launcher.Get<string[]>("fooArray"));
+            Assert.Equal(new[] { "cheatengine", "injector" }, Launcher.Get<string[]>("hackArray"));
             Assert.Contains("ayarlar", File.ReadAllText(Path.Combine(Application.StartupPath, "server.json")));
             string backend = File.ReadAllText(Path.Combine(Launcher.Home, "backend.log"));
             Assert.Contains("ipcheck.php {\"apikey\": \"YOUR_API_KEY\", \"ip\": \"127.0.0.1\"", backend);

@@ -13,7 +13,7 @@ namespace launcher
     public class Class1
     {
         internal const string B = "http://launcher.example/sistemler/launchersystem/launcher/";
-        public static string uriiii = B + "?apikey=";
+        public static string launcherUri = B + "?apikey=";
 
         public void LogWrite(string logMessage)
         {

@@ -2,7 +2,7 @@ using CefSharp;
 
 namespace CefGtaLauncher
 {
-    public class fosuc : IFocusHandler
+    public class FocusHandler : IFocusHandler
     {
         public void OnGotFocus(IWebBrowser chromiumWebBrowser, IBrowser browser)
         {
