@@ -9,7 +9,7 @@ using Xunit;
 
 namespace CefGtaLauncher.Tests
 {
-    // One test a job of PLAN.md, through the Form1 that Launcher starts as Program does.
+    // One test a job of the launcher, through the Form1 that Launcher starts as Program does.
     public class JobTests
     {
         [Fact]

@@ -12,8 +12,8 @@ namespace launcher
 {
     public class Class1
     {
-        internal const string B = "http://launcher.example/sistemler/launchersystem/launcher/";
-        public static string launcherUri = B + "?apikey=";
+        internal const string adres = "http://launcher.example/sistemler/launchersystem/launcher/";
+        public static string launcherUri = adres + "?apikey=";
 
         public void LogWrite(string logMessage)
         {
@@ -52,7 +52,7 @@ namespace launcher
             using (WebClient client = new WebClient())
             {
                 client.Encoding = Encoding.UTF8;
-                return client.DownloadString(B + sayfa);
+                return client.DownloadString(adres + sayfa);
             }
         }
 
@@ -62,7 +62,7 @@ namespace launcher
             {
                 using (WebClient client = new WebClient())
                 {
-                    LogWrite(sayfa + " : " + Encoding.UTF8.GetString(client.UploadValues(B + sayfa, veri)));
+                    LogWrite(sayfa + " : " + Encoding.UTF8.GetString(client.UploadValues(adres + sayfa, veri)));
                 }
             }
             catch (Exception ex)
