@@ -59,7 +59,7 @@ namespace CefGtaLauncher
         [DllImport("user32.dll")]
         public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
 
-        [DllImportAttribute("user32.dll")]
+        [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
 
         public void SendHandleMessage()
@@ -117,9 +117,8 @@ namespace CefGtaLauncher
         {
             try
             {
-                DialogResult cevap = DialogResult.None;
                 cal.ipsil(serverip, IPAddress);
-                cevap = MessageBox.Show(changeLang("fivemCheckMessage"), changeLang("fivemCheckMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(changeLang("fivemCheckMessage"), changeLang("fivemCheckMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 fivemPtrue = true;
                 Application.Exit();
             }
@@ -411,7 +410,7 @@ namespace CefGtaLauncher
             Uri uri;
             if (Uri.TryCreate(adres, UriKind.Absolute, out uri) && semalar.Contains(uri.Scheme))
             {
-                System.Diagnostics.Process.Start(adres);
+                Process.Start(adres);
             }
         }
 
@@ -430,8 +429,7 @@ namespace CefGtaLauncher
             else
             {
                 string gidecek_yer = CefGtaLauncher.Properties.Settings.Default.redmlokasyon + @"\RedM.exe";
-                string parametreler = " +connect " + url;
-                parametreler = "fivem://connect/" + url;
+                string parametreler = "fivem://connect/" + url;
                 Process.Start(gidecek_yer, parametreler);
                 gosterGizle(false);
             }
@@ -766,14 +764,14 @@ namespace CefGtaLauncher
             {
                 return;
             }
-            this.Text = SitedenDataCek("sunucuadi").ToString();
+            this.Text = SitedenDataCek("sunucuadi");
             try
             {
                 string ikon = SitedenDataCek("launchericon");
                 string bgimg = SitedenDataCek("backgroundimage");
 
-                icondeis(ikon.ToString(), icon);
-                icondeis(bgimg.ToString(), bgimage);
+                icondeis(ikon, icon);
+                icondeis(bgimg, bgimage);
 
             }
             catch (Exception ex) { cal.LogWrite("Sistem yüklenemedi. Tekrar deneniyor..."); }
@@ -791,7 +789,7 @@ namespace CefGtaLauncher
             try
             {
                 string hackList = SitedenDataCek("hacks");
-                string hackEdit = hackList.ToString().Replace(".exe", "");
+                string hackEdit = hackList.Replace(".exe", "");
                 if (hackEdit != "")
                 {
                     try
